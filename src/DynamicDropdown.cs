@@ -10,6 +10,11 @@ using System.Drawing.Design;
 namespace DataTypes
 {
 	/// <summary>
+	/// Returns the strings that the drop-down list shows.
+	/// </summary>
+	public delegate object[] getDropDownListObjects();
+
+	/// <summary>
 	/// These attributes make the grid show a drop-down list and convert typed text back to a
 	/// DynamicDropdown.
 	/// </summary>

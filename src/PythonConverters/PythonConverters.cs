@@ -8,7 +8,7 @@ namespace DataTypes.PythonConverters
 	/// and back. Each converter keeps one pinned handle, so only one by-reference value per
 	/// converter can be outstanding before FreeRef is called.
 	/// </summary>
-	public abstract class ObjectConverterBase : IPythonObjectConverter
+	public abstract class ObjectConverterBase : IPythonObjectConverter, DataTypes.IPythonObjectConverter
 	{
 		#region " Declarations "
 
