@@ -65,14 +65,14 @@ namespace DataTypes
 		}
 
 		/// <summary>
-		/// Layout read back from native memory; the StringBuilder fields are filled from native
-		/// string pointers.
+		/// Layout read back from native memory; the string fields are read from native string
+		/// pointers.
 		/// </summary>
 		private struct _ReturnStruct
 		{
 			public int Value;
-			public StringBuilder ErrorMsg;
-			public StringBuilder Information;
+			public string ErrorMsg;
+			public string Information;
 
 			public ReturnStruct ToPublic()
 			{
