@@ -134,6 +134,10 @@ namespace DataTypes
 			for (int i = 0; i < this.Count; i++)
 			{
 				CustomProperty entry = (CustomProperty)List[i];
+				if (!entry.Visible)
+				{
+					continue;
+				}
 
 				// A property with its own converter gets a TypeConverterAttribute appended, so the
 				// grid uses that converter instead of the value type's default.
@@ -164,12 +168,12 @@ namespace DataTypes
 				}
 				else
 				{
-					// Items with no converter still appear; invisible ones are not filtered out.
+					// Items with no converter still appear; invisible ones were skipped above.
 					properties[i] = new CustomPropertyDescriptor(entry, attributes);
 				}
 			}
 
-			return new PropertyDescriptorCollection(properties);
+			return new PropertyDescriptorCollection(Array.FindAll(properties, p => p != null));
 
 		}
 

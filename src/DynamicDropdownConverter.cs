@@ -26,9 +26,10 @@ namespace DataTypes
 			// A null value throws here rather than falling through to the base converter.
 			if (value.GetType() == typeof(string))
 			{
-				// An object made from typed text has no list function, so opening its drop-down
-				// later would call a null delegate.
-				return new DynamicDropdown((string)value,(getDropDownListObjects)null);
+				// An object made from typed text takes the list function of the value it replaces,
+				// where the grid names that value through the context.
+				DynamicDropdown current = context != null && context.PropertyDescriptor != null ? context.PropertyDescriptor.GetValue(context.Instance) as DynamicDropdown : null;
+				return new DynamicDropdown((string)value, current != null ? current.getFunctionPointer() : (getDropDownListObjects)null);
 			}
 			return base.ConvertFrom(context, culture, value);
 		}

@@ -59,9 +59,9 @@ namespace DataTypes
 							// function intact.
 							return value;
 						}
-						// The new value has no list function; it relies on the grid going back
-						// through the original object for later drop-downs.
-						return new DynamicDropdown(myDropDownListBoxControl.SelectedItem.ToString(), null);
+						// The new value keeps the list function of the one it replaces, so the list
+						// still opens after the grid stores it.
+						return new DynamicDropdown(myDropDownListBoxControl.SelectedItem.ToString(), ((DynamicDropdown)value).getFunctionPointer());
 					}
 				}
 			}

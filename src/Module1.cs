@@ -318,7 +318,7 @@ namespace DataTypes
                 this.m_colour.B = this.m_colourDialog.Color.B;
                 this.DialogResult = DialogResult.OK;
             }
-            this.Dispose();
+            this.Close();
         }
     }
 
