@@ -40,9 +40,8 @@ namespace DataTypes
 		{
 			get
 			{ 
-				// Uses the value's runtime type, so a property whose value is null throws here and
-				// in PropertyType.
-				return m_property.Value.GetType();
+				// Every descriptor belongs to a CustomPropertiesCollection, whatever its value.
+				return typeof(CustomPropertiesCollection);
 			}
 		}
 
@@ -101,14 +100,14 @@ namespace DataTypes
 
 		public override Type PropertyType
 		{ 
-			get {return m_property.Value.GetType(); } 
+			get {return m_property.Value == null ? typeof(object) : m_property.Value.GetType(); } 
 		}
 
 		public override object GetEditor( Type editorBaseType )
 		{
             // Looks up the editor from the value instance, so attributes such as [Editor] on
-            // Float1 or DynamicDropdown pick the drop-down UI.
-            return TypeDescriptor.GetEditor(m_property.Value, editorBaseType, true);
+            // Float1 or DynamicDropdown pick the drop-down UI; a null value has no editor.
+            return m_property.Value == null ? null : TypeDescriptor.GetEditor(m_property.Value, editorBaseType, true);
 		}
 	}
 }

@@ -235,7 +235,7 @@ namespace DataTypes
 
         public override bool GetPropertiesSupported(ITypeDescriptorContext context)
         {
-            return false;
+            return true;
         }
     }
 

@@ -44,15 +44,20 @@ namespace DataTypes.Tests
             properties.Add(new CustomProperty("Name", "text", "General", false, true));
             properties.Add(new CustomProperty("Colour", new CustomColour(), "Look", true, true, null, "colour", typeof(DynamicDropdownConverter)));
             properties.Add(new CustomProperty("Secret", "hidden", "General", false, false));
+            properties.Add(new CustomProperty("Empty", null, "General", false, true));
 
             PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(properties, new Attribute[] { BrowsableAttribute.Yes });
 
-            Assert.Equal(new[] { "Name", "Colour" }, rows.Cast<PropertyDescriptor>().Select(row => row.Name));
+            Assert.Equal(new[] { "Name", "Colour", "Empty" }, rows.Cast<PropertyDescriptor>().Select(row => row.Name));
             Assert.Equal("General", rows["Name"].Category);
             Assert.False(rows["Name"].IsReadOnly);
             Assert.True(rows["Colour"].IsReadOnly);
             Assert.Equal("colour", rows["Colour"].Description);
             Assert.IsType<DynamicDropdownConverter>(rows["Colour"].Converter);
+            Assert.Equal(typeof(CustomPropertiesCollection), rows["Name"].ComponentType);
+            Assert.Equal(typeof(object), rows["Empty"].PropertyType);
+            Assert.Null(rows["Empty"].GetEditor(typeof(UITypeEditor)));
+            new PropertyGrid { SelectedObject = properties }.Dispose();
         }
 
         [Fact]

@@ -26,12 +26,17 @@ namespace DataTypes.GenericControls
 		/// can tell a real edit from merely closing the drop-down.
 		/// </summary>
 		private bool m_valueChanged;
+		/// <summary>
+		/// The value last set, given back when the text box holds no number.
+		/// </summary>
+		private Float1 m_value;
 
 		public Float1Editor()
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			m_valueChanged = false;
+			m_value = new Float1(0);
 		}
 
 		/// <summary> 
@@ -170,18 +175,19 @@ namespace DataTypes.GenericControls
 				}
 				catch(OverflowException)
 				{
-					// Bad text reads back as 0 rather than throwing into the grid.
-					return new Float1(0);
+					// Bad text reads back as the value last set rather than throwing into the grid.
+					return m_value;
 				}
 				catch(FormatException )
 				{
-					return new Float1(0);
+					return m_value;
 				}
 			}
 			set
 			{
 				// The text gets the exact value while the slider is set to the scaled, truncated
 				// and clamped position.
+				m_value = value;
 				this.textBox1.Text = value.Value.ToString();
 				SetTrackbarValue( (int)( value.Value * 100.0 ) );
 			}
