@@ -17,7 +17,7 @@ namespace DataTypes
 		{
 			this.I = C.I;
 			this.Q = C.Q;
-			this._format = "10";
+			this._format = "G10";
 			this._formatInfo = null;
 		}
 
@@ -25,7 +25,7 @@ namespace DataTypes
 		{
 			this.I = I;
 			this.Q = Q;
-			this._format = "10";
+			this._format = "G10";
 			this._formatInfo = null;
 		}
 
@@ -129,7 +129,7 @@ namespace DataTypes
 			this.SetValue(Add(this, Value));
 		}
 		/// <summary>
-		/// Static operators return a Complex with the default "10" format regardless of the
+		/// Static operators return a Complex with the default "G10" format regardless of the
 		/// operands' formats.
 		/// </summary>
 		public static Complex Add(Complex C1, Complex C2)

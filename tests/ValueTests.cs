@@ -34,6 +34,8 @@ namespace DataTypes.Tests
             Complex formatted = new Complex(1.5, -0.25, "F2", CultureInfo.InvariantCulture);
             Assert.Equal("1.50", formatted.IValueString);
             Assert.Equal("-0.25", formatted.QValueString);
+            Assert.Equal("-2", new Complex(3, -2).QValueString);
+            Assert.Equal("3", new Complex(new Complex(3, -2)).IValueString);
         }
 
         [Fact]
