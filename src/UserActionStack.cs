@@ -96,7 +96,7 @@ namespace DataTypes
 				value = this.List[this.Count - 1]; 
 		 
 				// Remove the item from the end of the stack.
-				this.List.Remove(value);
+				this.List.RemoveAt(this.Count - 1);
 				// Raised only when something was actually removed, not on a Pop of an empty stack.
 				OnItemPopped(new EventArgs());
 			} 
