@@ -218,12 +218,21 @@ namespace DataTypes
 				// would add one, so the arrays made by Convert are not leaked.
 				sFormat = sFormat.Replace("O", "N");
 				pArgs = Python.PyC_VaBuildValue(new StringBuilder(sFormat), ref buffer[0]);
+
+				// The engine holds its own copies now, so the ANSI strings made by Convert are freed.
+				iLen = 0;
+				for (int i = 0; i <= Args.Length - 1; i++)
+				{
+					if (Args[i].Converter is PythonConverters.StringConverter)
+						Marshal.FreeHGlobal(new IntPtr(BitConverter.ToInt32(buffer, iLen)));
+					iLen += Args[i].Converter.BufferLength;
+				}
 			}
 
 			int result = Python.PyC_RunMethod(new StringBuilder(Module), new StringBuilder(Function), pArgs, ref pReturn);
 
-            // Result 1 is success. A null return while results are expected is mapped to -1024 so
-            // it is thrown with the other failures below.
+            // Result 1 is success. A null return while results are expected, or one that does not
+            // parse into them, is mapped to -1024 so it is thrown with the other failures below.
             if (result == 1)
             {
                 if (!pReturn.Equals(IntPtr.Zero))
@@ -248,17 +257,18 @@ namespace DataTypes
                         sFormat += obj.Converter.Format;
                         iLen += obj.Converter.BufferRefLength;
                     }
-                    PyC_VaParseTuple(pReturn, new StringBuilder(sFormat), ref buffer[0]);
+                    bool parsed = PyC_VaParseTuple(pReturn, new StringBuilder(sFormat), ref buffer[0]) != 0;
 
                     iLen = 0;
                     for (int i = 0; i <= Returns.Length - 1; i++)
                     {
                         IPythonObject obj = Returns[i];
                         // Reads each value back in the same order and releases its pin straight
-                        // after.
-                        obj.Value = obj.Converter.ConvertRef(buffer, ref iLen);
+                        // after; a failed parse leaves the values as they were.
+                        if (parsed) obj.Value = obj.Converter.ConvertRef(buffer, ref iLen);
                         obj.Converter.FreeRef();
                     }
+                    if (!parsed) result = -1024;
                 }
                 else if (Returns.Length > 0) result = -1024;
             }

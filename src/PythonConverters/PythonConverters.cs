@@ -86,7 +86,7 @@ namespace DataTypes.PythonConverters
 		/// Must follow each GetNewRef or ConvertRef(object) once the native side is done with the
 		/// address, or the object stays pinned.
 		/// </summary>
-		public void FreeRef() { this._ObjGCH.Free(); }
+		public virtual void FreeRef() { this._ObjGCH.Free(); }
 
 		/// <summary>
 		/// Pins a zero or empty value of this converter's type and returns its address as bytes,
@@ -532,6 +532,8 @@ namespace DataTypes.PythonConverters
 
 	public class StringConverter : ObjectConverterBase
 	{
+		private IntPtr _pStr;
+
 		#region " Protected Functions "
 
 		/// <summary>
@@ -550,8 +552,8 @@ namespace DataTypes.PythonConverters
 		{
 			string str = System.Convert.ToString(obj);
 
-			// Copies the string into unmanaged ANSI memory; that memory is not freed in this
-			// method.
+			// Copies the string into unmanaged ANSI memory; Python.RunMethod frees it once the
+			// engine has built its arguments.
 			return BitConverter.GetBytes(Marshal.StringToHGlobalAnsi(str).ToInt32());
 		}
 
@@ -577,15 +579,21 @@ namespace DataTypes.PythonConverters
 
 		/// <summary>
 		/// Pins the IntPtr to the unmanaged copy, giving the native side the address of the string
-		/// address.
+		/// address. FreeRef frees the copy with the pin.
 		/// </summary>
 		protected override byte[] ConvertRefObject(object obj)
 		{
 			string str = System.Convert.ToString(obj);
 
-			IntPtr pStr = Marshal.StringToHGlobalAnsi(str);
+			this._pStr = Marshal.StringToHGlobalAnsi(str);
 
-			return base.ConvertRefObject(pStr);
+			return base.ConvertRefObject(this._pStr);
+		}
+
+		public override void FreeRef()
+		{
+			base.FreeRef();
+			Marshal.FreeHGlobal(this._pStr);
 		}
 
 		#endregion
