@@ -24,14 +24,14 @@ namespace DataTypes
 		public static implicit operator int(Bits24 bits24)
 		{
 			// cannot use left shift on byte
-			int mod;
-			mod = (int)bits24.high;
-			mod <<= 8;
-			mod += (int)bits24.mid;
-			mod <<= 8;
-			mod += (int)bits24.low;
+			int result;
+			result = (int)bits24.high;
+			result <<= 8;
+			result += (int)bits24.mid;
+			result <<= 8;
+			result += (int)bits24.low;
 
-			return mod;
+			return result;
 		}
 
 		public static implicit operator Bits24(int val)

@@ -150,23 +150,23 @@ namespace DataTypes
 
         public override bool Equals(object obj)
         {
-            bool flag;
+            bool isEqual;
             if (obj == null)
             {
-                flag = false;
+                isEqual = false;
             }
             else if (GetType() != obj.GetType())
             {
-                flag = false;
+                isEqual = false;
             }
             else
             {
                 CustomColour value = obj as CustomColour;
-                flag = (value.m_r == this.m_r);
-                flag = (flag && value.m_g == this.m_g);
-                flag = (flag && value.m_b == this.m_b);
+                isEqual = (value.m_r == this.m_r);
+                isEqual = (isEqual && value.m_g == this.m_g);
+                isEqual = (isEqual && value.m_b == this.m_b);
             }
-            return flag;
+            return isEqual;
         }
     }
 
@@ -179,53 +179,53 @@ namespace DataTypes
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            object obj;
+            object result;
             if (value.GetType() == typeof(string))
             {
                 string text = (string) value;
                 // Blank segments are skipped and not counted, so "10,,20,30" parses the same as
                 // "10,20,30". Exactly three non-blank parts are required. A fourth part pushes the
                 // count to 4 and the format exception is thrown.
-                string[] array = text.Split(new char[] { ',' });
+                string[] parts = text.Split(new char[] { ',' });
                 CustomColour customColour = new CustomColour(0, 0, 0);
-                int num = 0;
-                IEnumerator enumerator = array.GetEnumerator();
+                int partCount = 0;
+                IEnumerator enumerator = parts.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    string text2 = (string) enumerator.Current;
-                    if (!text2.Trim().Equals(""))
+                    string part = (string) enumerator.Current;
+                    if (!part.Trim().Equals(""))
                     {
-                        if (num == 0)
+                        if (partCount == 0)
                         {
                             // Convert.ToByte throws on text that is not a number or is outside
                             // 0-255, for example "256". Surrounding spaces are accepted, so the ",
                             // " output of ToString parses back.
-                            customColour.R = Convert.ToByte(text2);
+                            customColour.R = Convert.ToByte(part);
                         }
-                        else if (num == 1)
+                        else if (partCount == 1)
                         {
-                            customColour.G = Convert.ToByte(text2);
+                            customColour.G = Convert.ToByte(part);
                         }
-                        else if (num == 2)
+                        else if (partCount == 2)
                         {
-                            customColour.B = Convert.ToByte(text2);
+                            customColour.B = Convert.ToByte(part);
                         }
-                        num = num + 1;
+                        partCount = partCount + 1;
                     }
                 }
                 // This also fails for fewer than three parts. For example, "10, 20" leaves the
                 // count at 2.
-                if (num != 3)
+                if (partCount != 3)
                 {
                     throw new FormatException("Invalid string format. The required format is a comma separated list of 3 bytes (0-255).");
                 }
-                obj = customColour;
+                result = customColour;
             }
             else
             {
-                obj = base.ConvertFrom(context, culture, value);
+                result = base.ConvertFrom(context, culture, value);
             }
-            return obj;
+            return result;
         }
 
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)

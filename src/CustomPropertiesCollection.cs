@@ -147,8 +147,8 @@ namespace DataTypes
 					{
 						// The caller's array is copied into one longer slot rather than changed in
 						// place, as the same array is passed for every property.
-						int oldIndex = attributes.Length;
-						Attribute[] updatedAttr = new Attribute[oldIndex + 1];
+						int oldLength = attributes.Length;
+						Attribute[] updatedAttr = new Attribute[oldLength + 1];
 						for (int j = 0; j < attributes.Length; j++)
 						{
 							updatedAttr[j] = attributes[j];

@@ -20,7 +20,7 @@ namespace DataTypes
 		private bool				m_visible;
 		private object				m_objectValue;
 		private object				m_tag;
-		private Type				m_typeConnverter;
+		private Type				m_typeConverter;
 		private CustomPropertyChangeEventArgs	m_eventArgs;
 //-----------------------------------------------------------------------------
 		public event EventHandler<CustomPropertyChangeEventArgs> OnValidateValue;
@@ -37,7 +37,7 @@ namespace DataTypes
 			m_tag = null;
 			// With this overload the description defaults to the name.
 			m_description = name;
-			m_typeConnverter = null;
+			m_typeConverter = null;
 			m_eventArgs = new CustomPropertyChangeEventArgs();
 		}
 
@@ -53,7 +53,7 @@ namespace DataTypes
 			// Here the description is the value's type name, so a null value throws at
 			// construction.
 			m_description = value.GetType().ToString();
-			m_typeConnverter = null;
+			m_typeConverter = null;
 			m_eventArgs = new CustomPropertyChangeEventArgs();
 		}
 
@@ -68,7 +68,7 @@ namespace DataTypes
 			m_tag = tag;
 			m_category = category;
 			m_description = description;
-			m_typeConnverter = null;
+			m_typeConverter = null;
 			m_eventArgs = new CustomPropertyChangeEventArgs();
 		}
 
@@ -83,7 +83,7 @@ namespace DataTypes
 			m_tag = tag;
 			m_category = category;
 			m_description = description;
-			m_typeConnverter = typeConverter;
+			m_typeConverter = typeConverter;
 			m_eventArgs = new CustomPropertyChangeEventArgs();
 		}
 
@@ -99,7 +99,7 @@ namespace DataTypes
 			m_objectValue = null;
 			m_tag = null;
 			m_description = null;
-			m_typeConnverter = null;
+			m_typeConverter = null;
 			m_eventArgs = new CustomPropertyChangeEventArgs();
 		}
 
@@ -155,7 +155,7 @@ namespace DataTypes
 		{
 			get
 			{ 
-				return m_typeConnverter; 
+				return m_typeConverter; 
 			}
 		}
 

@@ -11,16 +11,16 @@ namespace DataTypes
 
     public class BaseNotifible : INotifyPropertyChanged
     {
-        public void UpdateProperty<T>(ref T properValue, T newValue, [CallerMemberName] string propertyName = "")
+        public void UpdateProperty<T>(ref T propertyValue, T newValue, [CallerMemberName] string propertyName = "")
         {
             // Object.Equals is used so that nulls and boxed value types compare by value. An
             // unchanged assignment raises no PropertyChanged event.
-            if (Equals(properValue, newValue))
+            if (Equals(propertyValue, newValue))
             {
                 return;
             }
 
-            properValue = newValue;
+            propertyValue = newValue;
             OnPropertyChanged(propertyName);
         }
 

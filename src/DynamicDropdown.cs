@@ -48,14 +48,14 @@ namespace DataTypes
 			}
 		}
 
-		protected virtual void Dispose(bool b)
+		protected virtual void Dispose(bool disposing)
 		{
-            if ( b == true )
+            if ( disposing )
             {
                if ( m_currentValue != null )
                {
                   // Disposal only drops the current text; the list function is kept.
-                  m_currentValue = (null);
+                  m_currentValue = null;
                }         
             }
 		}

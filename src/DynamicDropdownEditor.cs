@@ -35,14 +35,14 @@ namespace DataTypes
 						// The choices are fetched again on every open, so the list shows what the
 						// function returns at that moment; each item must be a string or the cast
 						// throws.
-						object[] planNames = ((DynamicDropdown)value).getFunctionPointer()();
+						object[] listObjects = ((DynamicDropdown)value).getFunctionPointer()();
 
 						ListBox myDropDownListBoxControl = new ListBox();
 
 						//Fill the drop-down list against its function pointer called from this function
-						for (int ndx = 0; ndx < planNames.Length; ndx++)
+						for (int ndx = 0; ndx < listObjects.Length; ndx++)
 						{
-							myDropDownListBoxControl.Items.Add((string)planNames[ndx]);
+							myDropDownListBoxControl.Items.Add((string)listObjects[ndx]);
 						}
 						//Feed listbox
 						myDropDownListBoxControl.SelectionMode = SelectionMode.One; //Can only select one at a time

@@ -42,9 +42,9 @@ namespace DataTypes.GenericControls
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>
-		protected override void Dispose(bool b)
+		protected override void Dispose(bool disposing)
 		{
-			if(b==true)
+			if(disposing)
 			{
 				try
 				{
