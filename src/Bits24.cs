@@ -25,11 +25,11 @@ namespace DataTypes
 		{
 			// cannot use left shift on byte
 			int result;
-			result = (int)bits24.high;
+			result = bits24.high;
 			result <<= 8;
-			result += (int)bits24.mid;
+			result += bits24.mid;
 			result <<= 8;
-			result += (int)bits24.low;
+			result += bits24.low;
 
 			return result;
 		}

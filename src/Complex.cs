@@ -214,47 +214,47 @@ namespace DataTypes
 		{
             // The result length follows IData, so QData must be at least that long or indexing
             // throws.
-            Complex[] returnValue = ((Complex[])(Array.CreateInstance(typeof(Complex) , IData.Length)));
+            Complex[] returnValue = new Complex[IData.Length];
 			for (long i = 0; i <= IData.Length-1; i++)
 			{
-                returnValue[Convert.ToInt32(i)] = new Complex(IData[Convert.ToInt32(i)], QData[Convert.ToInt32(i)]);
+                returnValue[i] = new Complex(IData[i], QData[i]);
 			}
 			return returnValue;
 		}
 
 		public static double[] IData(Complex[] Data)
 		{
-			double[] returnValue = ((double[])(Array.CreateInstance(typeof(double) , Data.Length)));
+			double[] returnValue = new double[Data.Length];
 			for (long i = 0; i <= Data.Length-1; i++)
 			{
-				returnValue[Convert.ToInt32(i)] = Data[Convert.ToInt32(i)].I;
+				returnValue[i] = Data[i].I;
 			}
 			return returnValue;
 		}
 		public static double[] QData(Complex[] Data)
 		{
-			double [] returnValue = ((double[])(Array.CreateInstance(typeof(double) , Data.Length)));
+			double [] returnValue = new double[Data.Length];
 			for (long i = 0; i <= Data.Length-1; i++)
 			{
-				returnValue[Convert.ToInt32(i)] = Data[Convert.ToInt32(i)].Q;
+				returnValue[i] = Data[i].Q;
 			}
 			return returnValue;
 		}
 		public static double[] MagData(Complex[] Data)
 		{
-			double [] returnValue = ((double[])(Array.CreateInstance(typeof(double) , Data.Length)));
+			double [] returnValue = new double[Data.Length];
 			for (long i = 0; i <= Data.Length - 1; i++)
 			{
-				returnValue[Convert.ToInt32(i)] = Data[Convert.ToInt32(i)].Mag();
+				returnValue[i] = Data[i].Mag();
 			}
 			return returnValue;
 		}
 		public static double[] PhaseData(Complex[] Data)
 		{
-			double [] returnValue = ((double[])(Array.CreateInstance(typeof(double) , Data.Length)));
+			double [] returnValue = new double[Data.Length];
 			for (long i = 0; i <= Data.Length - 1; i++)
 			{
-				returnValue[Convert.ToInt32(i)] = Data[Convert.ToInt32(i)].Phase();
+				returnValue[i] = Data[i].Phase();
 			}
 			return returnValue;
 		}

@@ -121,7 +121,7 @@ namespace DataTypes
         {
             get
             {
-                return Color.FromArgb((int)this.m_r, (int)this.m_g, (int)this.m_b);
+                return Color.FromArgb(this.m_r, this.m_g, this.m_b);
             }
             set
             {
@@ -328,8 +328,7 @@ namespace DataTypes
 
         public CustomColourEditor()
         {
-            Color color = Color.FromArgb(0, 0, 0);
-            this.m_backgroundBrush = new SolidBrush(color);
+            this.m_backgroundBrush = new SolidBrush(Color.FromArgb(0, 0, 0));
         }
 
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
@@ -364,7 +363,7 @@ namespace DataTypes
                     // Every editor shares this one static array, so custom colours carry over
                     // between edits of any CustomColour property in the process.
                     selector.ColourDialog.CustomColors = GlobalColourArray.colourArray;
-                    selector.ColourDialog.Color = Color.FromArgb((int)current.R, (int)current.G, (int)current.B);
+                    selector.ColourDialog.Color = Color.FromArgb(current.R, current.G, current.B);
                     if (editorService.ShowDialog(selector) == DialogResult.OK)
                     {
                         // The custom colours are written back only on OK, so colours the user

@@ -175,15 +175,14 @@ namespace DataTypes
 					OnValidateValue(this, m_eventArgs);
 				}
 			
-				CustomPropertyChangeEventArgs args = m_eventArgs;
-				if ( !args.Cancel )
+				if ( !m_eventArgs.Cancel )
 				{  
 					// OnValueChanged fires only when the value was actually stored, never on a
 					// cancelled write.
-					m_objectValue = args.NewValue;
+					m_objectValue = m_eventArgs.NewValue;
 					if (OnValueChanged != null)
 					{
-						OnValueChanged(this, args); 
+						OnValueChanged(this, m_eventArgs); 
 					}
 				}
 			} 
@@ -198,7 +197,7 @@ namespace DataTypes
 			// A null value has no type to look up an editor for, so no editor is offered.
 			if (m_objectValue != null)
 			{
-				return (System.ComponentModel.TypeDescriptor.GetEditor(m_objectValue.GetType(), editorBaseType, true) );
+				return System.ComponentModel.TypeDescriptor.GetEditor(m_objectValue.GetType(), editorBaseType, true);
 			}
 			return null;
 		}

@@ -372,7 +372,7 @@ namespace DataTypes
                     // Example: Complete=1 with Total=3 gives 33.33…, which decimal.ToInt32
                     // truncates toward zero to 33. When Total is 0 the last percentage is kept
                     // unchanged. Values outside 0..Total are not clamped.
-                    this.CompletePercent = decimal.ToInt32((decimal)value * 100m / ((decimal)this.Total * 1.0m));
+                    this.CompletePercent = decimal.ToInt32(value * 100m / this.Total);
                 }
             }
         }
@@ -391,7 +391,7 @@ namespace DataTypes
                 {
                     // Each setter recomputes the percentage so that the result does not depend on
                     // whether Complete or Total is assigned first.
-                    this.CompletePercent = decimal.ToInt32((decimal)this.Complete * 100m / ((decimal)value * 1.0m));
+                    this.CompletePercent = decimal.ToInt32(this.Complete * 100m / value);
                 }
             }
         }

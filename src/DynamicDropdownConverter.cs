@@ -29,7 +29,7 @@ namespace DataTypes
 				// An object made from typed text takes the list function of the value it replaces,
 				// where the grid names that value through the context.
 				DynamicDropdown current = context != null && context.PropertyDescriptor != null ? context.PropertyDescriptor.GetValue(context.Instance) as DynamicDropdown : null;
-				return new DynamicDropdown((string)value, current != null ? current.getFunctionPointer() : (getDropDownListObjects)null);
+				return new DynamicDropdown((string)value, current != null ? current.getFunctionPointer() : null);
 			}
 			return base.ConvertFrom(context, culture, value);
 		}

@@ -28,7 +28,7 @@ namespace DataTypes
 
 		public Float1()
 		{
-			m_value = (float)0.0;
+			m_value = 0.0f;
 		}
 
 		[System.Xml.Serialization.XmlIgnore]
@@ -140,8 +140,6 @@ namespace DataTypes
 
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, Object value)
 		{
-			bool isUpdated = true;
-
 			if (context != null && provider != null && value != null)
 			{
 				Float1 curProperty = (Float1)value;
@@ -155,7 +153,7 @@ namespace DataTypes
 					edSvc.DropDownControl(myDropDownControl);
 
 					// Returns a new value only when the user touched the slider or text box.
-					if (myDropDownControl.ValueChanged == isUpdated)
+					if (myDropDownControl.ValueChanged)
 					{
 
 						// A new object is returned, so the grid sees a changed value and writes it

@@ -94,7 +94,6 @@ namespace DataTypes
             m_PeriodicDiscount = i_Product.PeriodicDiscount;
             m_DiscountPerQuantity = i_Product.DiscountPerQuantity;
             m_ROP = i_Product.ROP;
-            m_OrderInterval = i_Product.OrderInterval;
             m_AnnualInterest = i_Product.AnnualInterest;
             m_SingleOrderMaxQuantity = i_Product.SingleOrderMaxQuantity;
             m_SafetyStock = i_Product.SafetyStock;

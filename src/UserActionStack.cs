@@ -36,7 +36,7 @@ namespace DataTypes
 		{
 			// Zero is stored as -1, so both zero and negative values mean no limit; Push checks
 			// only for a positive capacity.
-			this.mCapacity = Convert.ToInt32((Capacity == 0) ? -1: Capacity);
+			this.mCapacity = (Capacity == 0) ? -1 : Capacity;
 		}
 		#endregion
 

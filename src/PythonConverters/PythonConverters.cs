@@ -434,7 +434,7 @@ namespace DataTypes.PythonConverters
 
 		protected override object GetNewObject()
 		{
-			return (Double)0.0;
+			return 0.0;
 		}
 
 		#endregion
@@ -543,9 +543,7 @@ namespace DataTypes.PythonConverters
 		{
 			IntPtr pString = new IntPtr(BitConverter.ToInt32(buffer, startIndex));
 
-			string str = Marshal.PtrToStringAnsi(pString);
-
-			return str;
+			return Marshal.PtrToStringAnsi(pString);
 		}
 
 		protected override byte[] ConvertObject(object obj)
