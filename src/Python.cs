@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using DataTypes;
 
 namespace DataTypes
 {
